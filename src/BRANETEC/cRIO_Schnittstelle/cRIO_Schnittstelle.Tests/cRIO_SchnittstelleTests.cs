@@ -1,6 +1,8 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 public class cRIO_SchnittstelleTests
@@ -16,10 +18,17 @@ public class cRIO_SchnittstelleTests
         var stream = cRIO.GetStream();
         byte[] buffer = new byte[25];
 
-        // Both the first and the last digit of each answer count, so a shifted column shows
-        stream.Write(Encoding.ASCII.GetBytes("AI! 1.00000006 0.00012345"));
+        // Both the first and the last digit of each answer count, so a shifted column shows;
+        // the answer comes in two pieces, so all 25 bytes must be read
+        stream.Write(Encoding.ASCII.GetBytes("AI! 1.0000"));
+        var rest = Task.Run(() =>
+        {
+            stream.ReadExactly(buffer);
+            Thread.Sleep(100);
+            stream.Write(Encoding.ASCII.GetBytes("0006 0.00012345"));
+        });
         float[] fAI = schnittstelle.cRIOSend(new float[] { 1.5f, 0.25f });
-        stream.ReadExactly(buffer);
+        rest.Wait();
         Assert.Equal("AI? 1.50000000 0.25000000", Encoding.ASCII.GetString(buffer));
         Assert.Equal(new float[] { 1.00000006f, 0.00012345f }, fAI);
 

@@ -52,7 +52,7 @@ namespace cRIO_Schnittstelle
             // Read area
             try
             {
-                netStream.Read(byteBuffer, 0, 25);              // Read bytes
+                netStream.ReadExactly(byteBuffer, 0, 25);       // Read bytes
             }
             catch (ObjectDisposedException)
             {
