@@ -2,7 +2,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using System.Threading.Tasks;
 using Xunit;
 
 public class cRIO_SchnittstelleTests
@@ -21,14 +20,15 @@ public class cRIO_SchnittstelleTests
         // Both the first and the last digit of each answer count, so a shifted column shows;
         // the answer comes in two pieces, so all 25 bytes must be read
         stream.Write(Encoding.ASCII.GetBytes("AI! 1.0000"));
-        var rest = Task.Run(() =>
+        var rest = new Thread(() =>
         {
             stream.ReadExactly(buffer);
             Thread.Sleep(100);
             stream.Write(Encoding.ASCII.GetBytes("0006 0.00012345"));
         });
+        rest.Start();
         float[] fAI = schnittstelle.cRIOSend(new float[] { 1.5f, 0.25f });
-        rest.Wait();
+        rest.Join();
         Assert.Equal("AI? 1.50000000 0.25000000", Encoding.ASCII.GetString(buffer));
         Assert.Equal(new float[] { 1.00000006f, 0.00012345f }, fAI);
 
